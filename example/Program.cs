@@ -18,7 +18,7 @@ public static class Program
             {
                 Do(line);
             }
-            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException || e is NullReferenceException)
+            catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
             {
                 Console.WriteLine("cannot do \"" + line + "\": " + e.Message);
             }
