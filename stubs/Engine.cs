@@ -92,13 +92,18 @@ namespace UnityEngine
 
         static void Load()
         {
-            objects.Clear();
-            routines.Clear();
-            started.Clear();
+            Unload();
             (loadedLevel, pending) = (pending, null);
             Say("level " + loadedLevel + " loads");
             if (levels.TryGetValue(loadedLevel, out var build))
                 build();
+        }
+
+        static void Unload()
+        {
+            objects.Clear();
+            routines.Clear();
+            started.Clear();
         }
 
         static List<T> Active<T>() => objects.Where(o => o.active).SelectMany(o => o.GetComponents<T>()).ToList();
@@ -112,9 +117,7 @@ namespace UnityEngine
         {
             (Time.time, Time.deltaTime, Time.timeScale, Screen.width, Screen.height) = (0, 0, 1, 1280, 800);
             (loadedLevel, pending, quit) = (null, null, false);
-            objects.Clear();
-            routines.Clear();
-            started.Clear();
+            Unload();
             PlayerPrefs.Use(null);
         }
     }

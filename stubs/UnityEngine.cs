@@ -245,7 +245,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         public AudioSource audio => gameObject.GetComponent<AudioSource>();
-        public Rigidbody rigidbody => gameObject.GetComponent<Rigidbody>();
+        public Rigidbody rigidbody => gameObject.rigidbody;
         public Renderer renderer => gameObject.GetComponent<Renderer>();
 
         public static void print(object message) => Engine.Say(message.ToString());
