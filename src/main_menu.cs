@@ -56,8 +56,8 @@ public class main_menu : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Escape and the on-screen Back step back one screen. A step never clears the current flag; it
-    /// sets the previous screen's flag, which wins because it comes earlier in OnGUI's chain.
+    /// Escape and the on-screen Back step back one screen: a step clears the current flag and sets
+    /// the previous screen's, which comes earlier in the chain, so no step runs twice in one Update.
     /// </summary>
     public virtual void  Update()
     {
@@ -80,18 +80,34 @@ public class main_menu : UnityEngine.MonoBehaviour
                 isplay = true;
             }
 
+            // Each step clears the current screen's flag, so no stale flag wakes later.
             if (naam1)
+            {
+                naam1 = false;
                 isplay = true;
+            }
             if (c1)
+            {
+                c1 = false;
                 naam1 = true;
+            }
             if (naam2)
+            {
+                naam2 = false;
                 c1 = true;
+            }
             if (c2)
+            {
+                c2 = false;
                 naam2 = true;
-            // Setting c2 returns from vs because c2 precedes vs in OnGUI; the step is keyed on
-            // Global.mode, not on vs.
-            if (Global.mode == 0)
+            }
+            // Leaving vs also rewinds its slide-in for the next visit.
+            if (vs)
+            {
+                vs = false;
                 c2 = true;
+                mango_vs = 0;
+            }
 
             // Cleared so one on-screen Back press counts once.
             backClick = false;

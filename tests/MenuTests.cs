@@ -120,6 +120,10 @@ public class MenuTests : Game
     [Fact]
     public void EscapeStepsBackOneScreenAtATime()
     {
+        // Back from a solo game, with its mode still set.
+        Global.mode = 1;
+        Application.LoadLevel("menu");
+        Do("wait 0");
         Do(TwoPlayer, "type Ann", Next, Flags[0].click, "type Bob", Next, Flags[0].click);
         Assert.True(Shows("texture vs_tex"));
         Do(Escape);
@@ -132,6 +136,8 @@ public class MenuTests : Game
         Assert.True(Shows("field \"Ann\""));
         Do(Escape);
         Assert.True(Shows("button TwoPlayerStyle"));
+        Do(Escape);
+        Assert.True(Shows("texture quit_bg"));
     }
 
     [Fact]
