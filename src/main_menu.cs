@@ -80,7 +80,6 @@ public class main_menu : UnityEngine.MonoBehaviour
                 isplay = true;
             }
 
-            // Each step clears the current screen's flag, so no stale flag wakes later.
             if (naam1)
             {
                 naam1 = false;
