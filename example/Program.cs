@@ -50,7 +50,7 @@ public static class Program
             case "screen": (Screen.width, Screen.height) = ((int)F(1), (int)F(2)); break;
             case "shoot":
                 Controller.dir = new Vector3(F(1), 0, F(2));
-                Controller.variable = F(3);
+                Controller.power = F(3);
                 var stick = Named("Cue Stick");
                 stick.SetActive(true);
                 Engine.Contact(Named("Cue Ball"), stick, true);

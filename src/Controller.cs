@@ -16,7 +16,7 @@ public class Controller : UnityEngine.MonoBehaviour
     public static bool p9;
     public static bool player1 = true;
     public static Vector3 dir;
-    public static float variable;
+    public static float power;
     public static float clevel1 = 1;
     public static float clevel2 = 1;
 

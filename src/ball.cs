@@ -138,7 +138,7 @@ public class ball : UnityEngine.MonoBehaviour
                 else
                     tch = false;
 
-                StartCoroutine(chupo());   
+                StartCoroutine(endShot());   
             }                    
     }
 
@@ -146,7 +146,7 @@ public class ball : UnityEngine.MonoBehaviour
     /// The 1.5 s pause runs in scaled time; timeScale is set to 0 only after it, once a win is
     /// recorded.
     /// </summary>
-    public virtual IEnumerator chupo()
+    public virtual IEnumerator endShot()
     {
         yield return new WaitForSeconds(1.5f);      
 
@@ -182,7 +182,7 @@ public class ball : UnityEngine.MonoBehaviour
 
     /// <summary>
     /// Unity runs this as a coroutine because it returns IEnumerator. Force is horizontal: aim
-    /// direction times Controller.variable times the current player's clevel, times 1.5.
+    /// direction times Controller.power times the current player's clevel, times 1.5.
     /// </summary>
     public virtual IEnumerator OnTriggerEnter( Collider collision)
     {        
@@ -192,9 +192,9 @@ public class ball : UnityEngine.MonoBehaviour
             if(PlayerPrefs.GetInt("sound") == 0)
             audio.PlayOneShot(BallHitSound);
             if (Controller.player1)
-                rigidbody.AddForce((Controller.dir.x * Controller.variable * Controller.clevel1) * 1.5f, 0, (Controller.dir.z * Controller.variable * Controller.clevel1) * 1.5f);
+                rigidbody.AddForce((Controller.dir.x * Controller.power * Controller.clevel1) * 1.5f, 0, (Controller.dir.z * Controller.power * Controller.clevel1) * 1.5f);
             else
-                rigidbody.AddForce((Controller.dir.x * Controller.variable * Controller.clevel2) * 1.5f, 0, (Controller.dir.z * Controller.variable * Controller.clevel2) * 1.5f);
+                rigidbody.AddForce((Controller.dir.x * Controller.power * Controller.clevel2) * 1.5f, 0, (Controller.dir.z * Controller.power * Controller.clevel2) * 1.5f);
 
             danda.rigidbody.velocity = Vector3.zero;
             danda.rigidbody.angularVelocity = Vector3.zero;

@@ -19,7 +19,7 @@ public abstract class Game
         Engine.Reset();
         (Global.mode, Global.Player1Country, Global.Player2Country, Global.name1, Global.name2) = (0, 0, 0, null, null);
         (Controller.fs, Controller.foul, Controller.p1win, Controller.p2win, Controller.isGameOver, Controller.next, Controller.p9) = (false, false, false, false, false, false, false);
-        (Controller.player1, Controller.dir, Controller.variable, Controller.clevel1, Controller.clevel2) = (true, Vector3.zero, 0, 1, 1);
+        (Controller.player1, Controller.dir, Controller.power, Controller.clevel1, Controller.clevel2) = (true, Vector3.zero, 0, 1, 1);
         Console.SetOut(heard);
         Program.Start();
     }
