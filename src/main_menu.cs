@@ -17,7 +17,7 @@ public class main_menu : UnityEngine.MonoBehaviour
     bool isplay,isquit,ishelp, backClick;
 
     bool naam1, c1, naam2, c2, vs;
-    float mango_vs;
+    float vs_time;
 
     public GUIStyle labelStyle;
 
@@ -105,7 +105,7 @@ public class main_menu : UnityEngine.MonoBehaviour
             {
                 vs = false;
                 c2 = true;
-                mango_vs = 0;
+                vs_time = 0;
             }
 
             // Cleared so one on-screen Back press counts once.
@@ -119,11 +119,11 @@ public class main_menu : UnityEngine.MonoBehaviour
         // gives 1.5 and 1.5; 1280x720 gives 1.0 and 0.9, a non-uniform stretch.
         float widthRatio = Screen.width / native_width;
         float heightRatio = Screen.height / native_height;
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0 , 0), Quaternion.identity, new Vector3(widthRatio, heightRatio, 1));
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(widthRatio, heightRatio, 1));
 
         if (isplay)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), bg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
 
             GUI.DrawTexture(new Rect(200, 80, 890, 230), title);
             if (GUI.Button(new Rect(20, 550, 110, 110), "", share))
@@ -196,7 +196,7 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (ishelp)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), flagbg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), flagbg);
             GUI.DrawTexture(new Rect(40, 0, 1200, 700), help_bg);
             if (GUI.Button(new Rect(1180, 10, 85, 85), "", close))
             {
@@ -211,7 +211,7 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (isquit)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), bg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
             // Centred in 1280x800 units: a 600x300 texture would sit at (340, 250).
             GUI.DrawTexture(new Rect((native_width / 2) - (quit_bg.width / 2), (native_height / 2) - (quit_bg.height / 2), quit_bg.width, quit_bg.height), quit_bg);
             if (GUI.Button(new Rect(730, 440, 200, 70), "", NoStyle))
@@ -231,7 +231,7 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (naam1)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), playerbg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), playerbg);
             Global.name1 = GUI.TextField(new Rect(190, 285, 900, 200), Global.name1, tbox1);
             // Next and Back show only for names longer than two characters; on Next the name is
             // cut to nine and saved for later launches.
@@ -257,8 +257,8 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (c1)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), flagbg);
-            GUI.Label(new Rect(0, 100, 1280, 100), "Select " + Global.name1 + " Country...", labelStyle);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), flagbg);
+            GUI.Label(new Rect(0, 100, native_width, 100), "Select " + Global.name1 + " Country...", labelStyle);
             if (GUI.Button(new Rect(50, 600, 265, 70), "", back))
             {
                 backClick = true;
@@ -338,8 +338,8 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (naam2)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), playerbg);
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), playerbg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), playerbg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), playerbg);
             Global.name2 = GUI.TextField(new Rect(190, 285, 900, 200), Global.name2, tbox2);
             if (Global.name2.Length > 2)
             {
@@ -363,8 +363,8 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (c2)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), flagbg);
-            GUI.Label(new Rect(0, 100, 1280, 100), "Select " + Global.name2 + " Country...", labelStyle);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), flagbg);
+            GUI.Label(new Rect(0, 100, native_width, 100), "Select " + Global.name2 + " Country...", labelStyle);
             if (GUI.Button(new Rect(50, 600, 265, 70), "", back))
             {
                 backClick = true;
@@ -440,15 +440,15 @@ public class main_menu : UnityEngine.MonoBehaviour
 
         else if (vs)
         {
-            GUI.DrawTexture(new Rect(0, 0, 1280, 800), flagbg);
+            GUI.DrawTexture(new Rect(0, 0, native_width, native_height), flagbg);
             // Seconds spent on the vs screen. Lerp clamps t to 0..1, so everything slides in over
             // one second and then holds; at 0.5 s the badge is at y 135.
-            mango_vs += Time.deltaTime;
-            GUI.DrawTexture(new Rect(580, Mathf.Lerp(-100, 370, mango_vs), 100, 100), vs_tex);
-            GUI.DrawTexture(new Rect(Mathf.Lerp(-400, 140, mango_vs), 250, 400, 278), flags[Global.Player1Country]);
-            GUI.DrawTexture(new Rect(Mathf.Lerp(1680, 740, mango_vs), 250, 400, 278), flags[Global.Player2Country]);
-            GUI.Label(new Rect(Mathf.Lerp(-430, 140, mango_vs), 290, 350, 100), Global.name1, labelStyle);
-            GUI.Label(new Rect(Mathf.Lerp(1680, 740, mango_vs), 420, 350, 100), Global.name2, labelStyle);
+            vs_time += Time.deltaTime;
+            GUI.DrawTexture(new Rect(580, Mathf.Lerp(-100, 370, vs_time), 100, 100), vs_tex);
+            GUI.DrawTexture(new Rect(Mathf.Lerp(-400, 140, vs_time), 250, 400, 278), flags[Global.Player1Country]);
+            GUI.DrawTexture(new Rect(Mathf.Lerp(1680, 740, vs_time), 250, 400, 278), flags[Global.Player2Country]);
+            GUI.Label(new Rect(Mathf.Lerp(-430, 140, vs_time), 290, 350, 100), Global.name1, labelStyle);
+            GUI.Label(new Rect(Mathf.Lerp(1680, 740, vs_time), 420, 350, 100), Global.name2, labelStyle);
             if (GUI.Button(new Rect(930, 585, 280, 75), "", next))
             {
                 if(PlayerPrefs.GetInt("sound") == 0)
