@@ -120,10 +120,8 @@ public class MenuTests : Game
     [Fact]
     public void EscapeStepsBackOneScreenAtATime()
     {
-        // Back from a solo game, with its mode still set.
+        // As a solo game leaves it; the back steps must not key on it.
         Global.mode = 1;
-        Application.LoadLevel("menu");
-        Do("wait 0");
         Do(TwoPlayer, "type Ann", Next, Flags[0].click, "type Bob", Next, Flags[0].click);
         Assert.True(Shows("texture vs_tex"));
         Do(Escape);
